@@ -734,13 +734,13 @@ public class GameControll : MonoBehaviour
                 }
 
 
-                if (GameManager.Instance.arcadeMapNum == lastStageIndex)
+                if (game_clear && GameManager.Instance.arcadeMapNum == lastStageIndex)
                 {//if arcade mode cleard
                     Social.ReportProgress("YOUR_ACHIEVEMENT_ID_11", 100, null);
                 }
-                // Unlocks the next stage only when this stage is at or past the current unlock
-                // index, e.g. clearing stage index 4 with LockArcade 4 sets it to 5.
-                if (GameManager.Instance.arcadeMapNum >= PlayerPrefs.GetInt("LockArcade"))
+                // A clear unlocks the next stage only when this stage is at or past the current
+                // unlock index, e.g. clearing stage index 4 with LockArcade 4 sets it to 5.
+                if (game_clear && GameManager.Instance.arcadeMapNum >= PlayerPrefs.GetInt("LockArcade"))
                 {
                     PlayerPrefs.SetInt("LockArcade", GameManager.Instance.arcadeMapNum + 1);
                 }

@@ -36,9 +36,9 @@ public class GameManager : MonoBehaviour
             DontDestroyOnLoad(this.gameObject);
         }
 
-        // Runs only when the stored launch count reads exactly 1. The count is incremented below,
-        // so this block runs on one launch only.
-        if (PlayerPrefs.GetInt("GamePlayNum") == 1)
+        // Runs on the first launch, when no launch count is stored yet. The count is incremented
+        // below, so this block runs on one launch only.
+        if (PlayerPrefs.GetInt("GamePlayNum") == 0)
         {
             PlayerPrefs.SetInt("SoldCharacter0", 1);
             PlayerPrefs.SetInt("SoldTail0", 1);

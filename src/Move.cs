@@ -360,6 +360,7 @@ public class Move : MonoBehaviour
             GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
             GameManager.Instance.SFX.start();
             combo += 1;
+            hitcount += 1;
             stage.stage1.hp -= 1;
             stage.stage1.boxcombo += 1;
             // Bounces toward the centre object with up to 32 degrees of random spread either way.
