@@ -117,9 +117,9 @@ namespace UnityEngine
             internal MainModule(ParticleSystem system) { this.system = system; }
 
             public MinMaxCurve startRotation { get => system.startRotation; set => system.startRotation = value; }
-            public float startSizeX { get => system.startSize.x; set => system.startSize.x = value; }
-            public float startSizeY { get => system.startSize.y; set => system.startSize.y = value; }
-            public float startSizeZ { get => system.startSize.z; set => system.startSize.z = value; }
+            public float startSizeX { set => system.startSize.x = value; }
+            public float startSizeY { set => system.startSize.y = value; }
+            public float startSizeZ { set => system.startSize.z = value; }
         }
     }
 }

@@ -28,8 +28,6 @@ namespace UnityEngine
 
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 
-        public override string ToString() => name;
-
         /// <summary>Destroys the object at the end of the frame.</summary>
         public static void Destroy(Object obj) => Engine.Destroy(obj, false);
 
@@ -64,7 +62,7 @@ namespace UnityEngine
 
         public GameObject gameObject => this;
 
-        public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        internal bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value) => activeSelf = value;
 

@@ -14,8 +14,6 @@ namespace UnityEngine
 
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-
-        public override string ToString() => $"({x:0.00}, {y:0.00})";
     }
 
     public struct Vector3
@@ -61,8 +59,6 @@ namespace UnityEngine
             double angle = Math.Acos(dot) * t;
             return (na * (float)Math.Cos(angle) + ortho * (float)Math.Sin(angle)) * (ma + (mb - ma) * t);
         }
-
-        public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     }
 
     /// <summary>A rotation; Euler angles apply z first, then x, then y, as in Unity.</summary>
@@ -70,7 +66,7 @@ namespace UnityEngine
     {
         public float x, y, z, w;
 
-        public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+        Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
         public static Quaternion identity => new Quaternion(0, 0, 0, 1);
 
@@ -134,8 +130,6 @@ namespace UnityEngine
 
         public Color(float r, float g, float b) : this(r, g, b, 1f) { }
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-
-        public override string ToString() => $"RGBA({r:0.000}, {g:0.000}, {b:0.000}, {a:0.000})";
     }
 
     public static class Mathf
@@ -176,7 +170,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        internal static System.Random source = new System.Random();
+        static readonly System.Random source = new System.Random();
 
         /// <summary>An int from min up to, but not including, max; min when the range is empty.</summary>
         public static int Range(int min, int max) => max <= min ? min : source.Next(min, max);
