@@ -98,7 +98,7 @@ public class StageLoop : MonoBehaviour
         {
     // This runs in the same frame as StageMove's Destroy at hp 0; the reference is replaced before
     // it dies.
-    if (stage1.hp == 0)
+    if (stage1.hp == 0 && !arcadeClear)
             {
                 gameControll.breakBoxes++; // 박스 파괴 카운트(결과창에 나올 것.)
 
@@ -128,7 +128,7 @@ public class StageLoop : MonoBehaviour
                 else
                 {
                     // No box spawns after the last one, so stage1 keeps pointing at the destroyed
-                    // box; the !arcadeClear guard keeps the scaling code from touching it.
+                    // box; the !arcadeClear guards keep this block and the scaling code from touching it.
                     arcadeClear = true;
                     countLeftBox = 0;
                 }

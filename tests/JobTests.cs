@@ -135,6 +135,7 @@ public class JobTests : GameTest
         Run("wait 1.8");
         Assert.NotNull(Named("ClearGUI"));
         Assert.Equal(Character.maxcombo.ToString(), Text("ClearMaxCombo"));
+        Assert.Equal("3", Text("BreakBoxes"));
         var sound = (EventInstance)Field(game, "GameResultSound").GetValue(game);
         Assert.Equal("event:/SFX/Great", sound.Path);
         Assert.True(sound.Playing);
