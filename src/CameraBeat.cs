@@ -38,12 +38,12 @@ public class CameraBeat : MonoBehaviour {
     }
 
     /// <summary>
-    /// The local size shadows the field and restarts at 5 on every call, so one call moves the view
-    /// by at most one frame's step.
+    /// Each call moves the view one frame's step on from its current size, and back to 5 once it
+    /// is below zoomSize.
     /// </summary>
     public void ZoomOutToIn(float zoomSize, float inToOutSpeed)
     {
-        float size = 5.0f;
+        float size = GetComponent<Camera>().orthographicSize;
         
         if (size >= zoomSize)
         {

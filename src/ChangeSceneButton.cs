@@ -28,6 +28,7 @@ public class ChangeSceneButton : MonoBehaviour
         GameManager.Instance.SFX = RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
         GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
         GameManager.Instance.SFX.start();
+        GameManager.Instance.SFX.release();
 
         // A timeScale of 0 carries across scene loads, so it is set back to 1 before leaving.
         if (Time.timeScale == 0.0f)
@@ -42,6 +43,7 @@ public class ChangeSceneButton : MonoBehaviour
     public void ToGameplay()
     {
         GameManager.Instance.BGM.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
+        GameManager.Instance.BGM.release();
         if (Time.timeScale == 0.0f) 
         {
             Time.timeScale = 1.0f;
@@ -54,12 +56,14 @@ public class ChangeSceneButton : MonoBehaviour
     public void ToMenu()
     {
         GameManager.Instance.BGM.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
+        GameManager.Instance.BGM.release();
         // The menu always restarts MainBGM from the beginning.
         GameManager.Instance.BGM = RuntimeManager.CreateInstance(GameManager.Instance.MainBGM);
         GameManager.Instance.BGM.start();
         GameManager.Instance.SFX = RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
         GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
         GameManager.Instance.SFX.start();
+        GameManager.Instance.SFX.release();
 
         // Together with arcadeMapNum = -1 below, this clears arcade progress before the menu
         // loads.
@@ -80,6 +84,7 @@ public class ChangeSceneButton : MonoBehaviour
         GameManager.Instance.SFX = RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
         GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
         GameManager.Instance.SFX.start();
+        GameManager.Instance.SFX.release();
 
         GameManager.Instance.level = 1;
         if (Time.timeScale == 0.0f)
@@ -97,6 +102,7 @@ public class ChangeSceneButton : MonoBehaviour
         GameManager.Instance.SFX = RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
         GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
         GameManager.Instance.SFX.start();
+        GameManager.Instance.SFX.release();
         if (Time.timeScale == 0.0f)
         {
             Time.timeScale = 1.0f;
@@ -111,6 +117,7 @@ public class ChangeSceneButton : MonoBehaviour
         GameManager.Instance.SFX = RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
         GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
         GameManager.Instance.SFX.start();
+        GameManager.Instance.SFX.release();
         if (Time.timeScale == 0.0f)
         {
             Time.timeScale = 1.0f;
@@ -124,6 +131,7 @@ public class ChangeSceneButton : MonoBehaviour
         GameManager.Instance.SFX = RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
         GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
         GameManager.Instance.SFX.start();
+        GameManager.Instance.SFX.release();
         if (Time.timeScale == 0.0f)
         {
             Time.timeScale = 1.0f;
@@ -139,6 +147,7 @@ public class ChangeSceneButton : MonoBehaviour
         GameManager.Instance.SFX = RuntimeManager.CreateInstance(GameManager.Instance.ModeSelectButtonSound);
         GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
         GameManager.Instance.SFX.start();
+        GameManager.Instance.SFX.release();
         // LoadScene finishes on the next frame, so setting mode after this call still reaches the
         // Gameplay scene.
         ToGameplay();
@@ -151,6 +160,7 @@ public class ChangeSceneButton : MonoBehaviour
         GameManager.Instance.SFX = RuntimeManager.CreateInstance(GameManager.Instance.ModeSelectButtonSound);
         GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
         GameManager.Instance.SFX.start();
+        GameManager.Instance.SFX.release();
         ToGameplay();
         GameManager.Instance.mode = (int)MODE.TIMELESS; //from enum
     }
@@ -161,6 +171,7 @@ public class ChangeSceneButton : MonoBehaviour
         GameManager.Instance.SFX = RuntimeManager.CreateInstance(GameManager.Instance.ModeSelectButtonSound);
         GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
         GameManager.Instance.SFX.start();
+        GameManager.Instance.SFX.release();
         ToGameplay();
         GameManager.Instance.mode = (int)MODE.CHALLENGE; //from enum
     }
@@ -170,6 +181,7 @@ public class ChangeSceneButton : MonoBehaviour
         GameManager.Instance.SFX = RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
         GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
         GameManager.Instance.SFX.start();
+        GameManager.Instance.SFX.release();
         // The map index goes up by one per clear. At 19 or above the run ends, and ToMenu then
         // sets it to -1.
         if (GameManager.Instance.arcadeMapNum >= 19)
@@ -194,6 +206,7 @@ public class ChangeSceneButton : MonoBehaviour
         GameManager.Instance.SFX = RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
         GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
         GameManager.Instance.SFX.start();
+        GameManager.Instance.SFX.release();
         ToGameplay();
     }
 
@@ -205,6 +218,7 @@ public class ChangeSceneButton : MonoBehaviour
         GameManager.Instance.SFX = RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
         GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
         GameManager.Instance.SFX.start();
+        GameManager.Instance.SFX.release();
         if (Time.timeScale == 0.0f)
         {
             Time.timeScale = 1.0f;
@@ -217,17 +231,18 @@ public class ChangeSceneButton : MonoBehaviour
 
     public void ShowLeaderboardUI()
     {
-        // Sign-in runs asynchronously. On success its callback opens the leaderboard UI, while the
-        // reports below go ahead without waiting for it.
+        // Sign-in runs asynchronously. On success its callback runs this again, so the reports
+        // below wait for it.
         if (!Social.localUser.authenticated)
         {
             Social.localUser.Authenticate((bool success) =>
             {
                 if (success)
                 {
-                    Social.ShowLeaderboardUI();
+                    ShowLeaderboardUI();
                 }
             });
+            return;
         }
 
         // Stored bests are sent every time the board is opened. A missing key reports 0, and the
@@ -263,6 +278,7 @@ public class ChangeSceneButton : MonoBehaviour
                     Social.ShowAchievementsUI();
                 }
             });
+            return;
         }
 
         Social.ShowAchievementsUI();

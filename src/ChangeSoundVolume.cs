@@ -12,8 +12,8 @@ public class ChangeSoundVolume : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // GetFloat returns 0 for a key that was never saved, so both sliders read 0 on first
-        // launch.
+        // GameManager saves both volumes on the first launch, so the sliders never read an unset
+        // key.
         BGMSlider.value = PlayerPrefs.GetFloat ("BGMVolume");
         SFXSlider.value = PlayerPrefs.GetFloat ("SFXVolume");
     }

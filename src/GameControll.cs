@@ -496,6 +496,7 @@ public class GameControll : MonoBehaviour
             ResultTime.text = timestr;
 
             //Game SFX
+            GameResultSound.release();
             if(chara.miss == 0)
             {
                 ClearRank.sprite = ClearRankSprites[0];
@@ -525,10 +526,12 @@ public class GameControll : MonoBehaviour
         }
 
         // This check runs every frame, so the result sound instance is chosen anew each frame
-        // while hp stays at or below zero; Stay plays whichever one is set when it fires.
+        // while hp stays at or below zero, and the one before is released; Stay plays whichever
+        // one is set when it fires.
         if ((chara.hp <= 0))
         {
             BreakBoxesCountText.text = breakBoxes.ToString();
+            GameResultSound.release();
             if (gamemode == 1)
             {
                 BreakBoxesCountGUI.gameObject.SetActive(false);
@@ -1054,6 +1057,7 @@ public class GameControll : MonoBehaviour
             GameManager.Instance.SFX = RuntimeManager.CreateInstance(LightningSound);
             GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
             GameManager.Instance.SFX.start();
+            GameManager.Instance.SFX.release();
             lightningNoticeText.text = "- Lightning -\nCharacter Ghost";
 
             //Thunder2 + Ghost

@@ -83,6 +83,7 @@ public class MenuController : MonoBehaviour
         GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
         GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
         GameManager.Instance.SFX.start();
+        GameManager.Instance.SFX.release();
         Guide.gameObject.SetActive(true);
 
     }
@@ -91,6 +92,7 @@ public class MenuController : MonoBehaviour
         GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
         GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
         GameManager.Instance.SFX.start();
+        GameManager.Instance.SFX.release();
         Guide.gameObject.SetActive(false);
     }
 
@@ -101,6 +103,7 @@ public class MenuController : MonoBehaviour
         GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
         GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
         GameManager.Instance.SFX.start();
+        GameManager.Instance.SFX.release();
         ArcadeSelectPanel.gameObject.SetActive(true);
 
     }
@@ -109,6 +112,7 @@ public class MenuController : MonoBehaviour
         GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
         GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
         GameManager.Instance.SFX.start();
+        GameManager.Instance.SFX.release();
         ArcadeSelectPanel.gameObject.SetActive(false);
     }
 
@@ -138,6 +142,7 @@ public class MenuController : MonoBehaviour
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
 
                 GameManager.Instance.arcadeMapNum = arcadeIndex;
                 // The background preview uses the same index as the button, so ArcadeMaps must be
@@ -168,6 +173,7 @@ public class MenuController : MonoBehaviour
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
 
                 GameManager.Instance.arcadeMapNum = arcadeIndex;
                 arcadeBackgroundImage.sprite = ArcadeMaps[arcadeIndex];
@@ -195,6 +201,7 @@ public class MenuController : MonoBehaviour
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
 
                 GameManager.Instance.arcadeMapNum = arcadeIndex;
                 arcadeBackgroundImage.sprite = ArcadeMaps[arcadeIndex];
@@ -222,6 +229,7 @@ public class MenuController : MonoBehaviour
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
 
                 GameManager.Instance.arcadeMapNum = arcadeIndex;
                 arcadeBackgroundImage.sprite = ArcadeMaps[arcadeIndex];
@@ -249,6 +257,7 @@ public class MenuController : MonoBehaviour
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
 
                 GameManager.Instance.arcadeMapNum = arcadeIndex;
                 arcadeBackgroundImage.sprite = ArcadeMaps[arcadeIndex];
@@ -277,6 +286,7 @@ public class MenuController : MonoBehaviour
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
 
                 GameManager.Instance.arcadeMapNum = arcadeIndex;
                 arcadeBackgroundImage.sprite = ArcadeMaps[arcadeIndex];
@@ -304,6 +314,7 @@ public class MenuController : MonoBehaviour
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
 
                 GameManager.Instance.arcadeMapNum = arcadeIndex;
                 arcadeBackgroundImage.sprite = ArcadeMaps[arcadeIndex];
@@ -331,6 +342,7 @@ public class MenuController : MonoBehaviour
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
 
                 GameManager.Instance.arcadeMapNum = arcadeIndex;
                 arcadeBackgroundImage.sprite = ArcadeMaps[arcadeIndex];
@@ -358,6 +370,7 @@ public class MenuController : MonoBehaviour
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
 
                 GameManager.Instance.arcadeMapNum = arcadeIndex;
                 arcadeBackgroundImage.sprite = ArcadeMaps[arcadeIndex];
@@ -385,6 +398,7 @@ public class MenuController : MonoBehaviour
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
 
                 GameManager.Instance.arcadeMapNum = arcadeIndex;
                 arcadeBackgroundImage.sprite = ArcadeMaps[arcadeIndex];
@@ -412,6 +426,7 @@ public class MenuController : MonoBehaviour
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
 
                 GameManager.Instance.arcadeMapNum = arcadeIndex;
                 arcadeBackgroundImage.sprite = ArcadeMaps[arcadeIndex];
@@ -439,6 +454,7 @@ public class MenuController : MonoBehaviour
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
 
                 GameManager.Instance.arcadeMapNum = arcadeIndex;
                 arcadeBackgroundImage.sprite = ArcadeMaps[arcadeIndex];
@@ -466,6 +482,7 @@ public class MenuController : MonoBehaviour
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
 
                 GameManager.Instance.arcadeMapNum = arcadeIndex;
                 arcadeBackgroundImage.sprite = ArcadeMaps[arcadeIndex];
@@ -493,6 +510,7 @@ public class MenuController : MonoBehaviour
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
 
                 GameManager.Instance.arcadeMapNum = arcadeIndex;
                 arcadeBackgroundImage.sprite = ArcadeMaps[arcadeIndex];
@@ -520,6 +538,7 @@ public class MenuController : MonoBehaviour
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
 
                 GameManager.Instance.arcadeMapNum = arcadeIndex;
                 arcadeBackgroundImage.sprite = ArcadeMaps[arcadeIndex];
@@ -547,6 +566,7 @@ public class MenuController : MonoBehaviour
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
 
                 GameManager.Instance.arcadeMapNum = arcadeIndex;
                 arcadeBackgroundImage.sprite = ArcadeMaps[arcadeIndex];
@@ -574,6 +594,7 @@ public class MenuController : MonoBehaviour
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
 
                 GameManager.Instance.arcadeMapNum = arcadeIndex;
                 arcadeBackgroundImage.sprite = ArcadeMaps[arcadeIndex];
@@ -601,6 +622,7 @@ public class MenuController : MonoBehaviour
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
 
                 GameManager.Instance.arcadeMapNum = arcadeIndex;
                 arcadeBackgroundImage.sprite = ArcadeMaps[arcadeIndex];
@@ -628,6 +650,7 @@ public class MenuController : MonoBehaviour
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
 
                 GameManager.Instance.arcadeMapNum = arcadeIndex;
                 arcadeBackgroundImage.sprite = ArcadeMaps[arcadeIndex];
@@ -656,6 +679,7 @@ public class MenuController : MonoBehaviour
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
 
                 GameManager.Instance.arcadeMapNum = arcadeIndex;
                 arcadeBackgroundImage.sprite = ArcadeMaps[arcadeIndex];

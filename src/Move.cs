@@ -46,6 +46,7 @@ public class Move : MonoBehaviour
     public int miss;
     public int hp = 3;
     bool b_breakComboSpeed;
+    IEnumerator recoverHit, recoverTouch;
 
     public GameObject tail_effect;
     public GameObject hit_effect;
@@ -159,8 +160,8 @@ public class Move : MonoBehaviour
             {
                 // Opens a 0.23 second hit window and blocks further taps for 0.33 seconds, so a
                 // tap cannot be re-armed before its window closes.
-                StartCoroutine(RecoverHit());
-                StartCoroutine(RecoverTouch());
+                StartCoroutine(recoverHit = RecoverHit());
+                StartCoroutine(recoverTouch = RecoverTouch());
                 if (Camera.main.GetComponent<TimeManager>().GetStart() != true)
                 {
                     Camera.main.GetComponent<TimeManager>().SetStart(true);
@@ -353,12 +354,13 @@ public class Move : MonoBehaviour
         {
             b_stayBox = true;
 
-            StopCoroutine(RecoverTouch());
+            StopCoroutine(recoverTouch);
             touch = true;
             PlayerPrefs.SetInt("HitCount", PlayerPrefs.GetInt("HitCount") + 1);
             GameManager.Instance.SFX = RuntimeManager.CreateInstance(stage.stage1.HitSound);
             GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
             GameManager.Instance.SFX.start();
+            GameManager.Instance.SFX.release();
             combo += 1;
             hitcount += 1;
             stage.stage1.hp -= 1;
@@ -451,7 +453,7 @@ public class Move : MonoBehaviour
             else
             {
                 Camera.main.GetComponent<CameraBeat>().BeatCamera();
-                StopCoroutine(RecoverHit());
+                StopCoroutine(recoverHit);
                 hit = false;
             }
         }
@@ -481,6 +483,7 @@ public class Move : MonoBehaviour
                 GameManager.Instance.SFX = RuntimeManager.CreateInstance(stage.stage1.MissSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
                 transform.rotation = Quaternion.Euler(0, 0, rot_z);
                 if ((miss_effect != null))
                 {
@@ -506,6 +509,7 @@ public class Move : MonoBehaviour
                 GameManager.Instance.SFX = RuntimeManager.CreateInstance(stage.stage1.HitSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
                 transform.rotation = Quaternion.Euler(0, 0, rot_z);
                 if ((hit_effect != null))
                 {
@@ -568,6 +572,7 @@ public class Move : MonoBehaviour
                 GameManager.Instance.SFX = RuntimeManager.CreateInstance(FeverStartSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
                 b_feverStartSound = true;
             }
         }
@@ -611,6 +616,7 @@ public class Move : MonoBehaviour
                 GameManager.Instance.SFX = RuntimeManager.CreateInstance(FeverEndSound);
                 GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start();
+                GameManager.Instance.SFX.release();
             }
         }
     }

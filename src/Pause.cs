@@ -14,6 +14,7 @@ public class Pause : MonoBehaviour
         ButtonSound = RuntimeManager.CreateInstance(PauseButtonSound);
         ButtonSound.setVolume(GameManager.Instance.sfxVolume);
         ButtonSound.start();
+        ButtonSound.release();
         pauseMenu.SetActive(true);
         // Stops deltaTime-driven movement and scaled-time waits until PlayGame sets the scale back
         // to 1.

@@ -169,6 +169,7 @@ public class ShopCharaters : MonoBehaviour{
 		{
             GameManager.Instance.SFX = RuntimeManager.CreateInstance(shopControll.UsingSound);
             GameManager.Instance.SFX.start();
+            GameManager.Instance.SFX.release();
 			// The previously equipped label goes back to "Sold" before the new one becomes
 			// "Using", so only one shows as equipped.
 			CharacterPrices[PlayerPrefs.GetInt("Character")].text = "Sold";
@@ -182,6 +183,7 @@ public class ShopCharaters : MonoBehaviour{
 		{
             GameManager.Instance.SFX = RuntimeManager.CreateInstance(shopControll.PurchaseSound);
             GameManager.Instance.SFX.start();
+            GameManager.Instance.SFX.release();
             PlayerPrefs.SetInt(key, 1);
 			PlayerPrefs.SetInt("ComboPoint", PlayerPrefs.GetInt("ComboPoint") - p);
 			CharacterPrices[i].text = "Sold";
@@ -196,6 +198,7 @@ public class ShopCharaters : MonoBehaviour{
 		{
             GameManager.Instance.SFX = RuntimeManager.CreateInstance(shopControll.FailPurchaseSound);
             GameManager.Instance.SFX.start();
+            GameManager.Instance.SFX.release();
 		}
 
 		PlayerPrefs.Save();

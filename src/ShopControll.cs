@@ -91,6 +91,7 @@ public class ShopControll : MonoBehaviour{
         GameManager.Instance.SFX = RuntimeManager.CreateInstance(ShopSelectButtonSound);
         GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
         GameManager.Instance.SFX.start();
+        GameManager.Instance.SFX.release();
         // The click sound plays even when the page is already selected, since the early return
         // comes after it.
         int i = 0;
@@ -130,6 +131,7 @@ public class ShopControll : MonoBehaviour{
         GameManager.Instance.SFX = RuntimeManager.CreateInstance(ShopSelectButtonSound);
         GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
         GameManager.Instance.SFX.start();
+        GameManager.Instance.SFX.release();
         int i = 1;
         if (SelectShop == i)
 		{
@@ -167,6 +169,7 @@ public class ShopControll : MonoBehaviour{
         GameManager.Instance.SFX = RuntimeManager.CreateInstance(ShopSelectButtonSound);
         GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
         GameManager.Instance.SFX.start();
+        GameManager.Instance.SFX.release();
         int i = 2;
         if (SelectShop == i)
 		{

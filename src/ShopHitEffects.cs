@@ -124,6 +124,7 @@ public class ShopHitEffects : MonoBehaviour
         {
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance (shopControll.UsingSound);
                 GameManager.Instance.SFX.start ();
+                GameManager.Instance.SFX.release ();
 
                 // The previously equipped label must be reset before the new one is marked,
                 // otherwise two labels would read "Using".
@@ -141,6 +142,7 @@ public class ShopHitEffects : MonoBehaviour
         {
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance (shopControll.PurchaseSound);
                 GameManager.Instance.SFX.start ();
+                GameManager.Instance.SFX.release ();
 
                 // Buying only marks the effect as owned; equipping it takes a second press.
                 PlayerPrefs.SetInt (str, 1);
@@ -155,6 +157,7 @@ public class ShopHitEffects : MonoBehaviour
         {
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance (shopControll.FailPurchaseSound);
                 GameManager.Instance.SFX.start ();
+                GameManager.Instance.SFX.release ();
         }
 
         PlayerPrefs.Save ();

@@ -120,6 +120,7 @@ public class ShopTailEffects : MonoBehaviour
         {
             GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance (shopControll.UsingSound);
             GameManager.Instance.SFX.start ();
+            GameManager.Instance.SFX.release ();
 
             // Resets the old equipped label first, so only one trail reads "Using".
             TailEffectPrices [PlayerPrefs.GetInt ("Tail")].text = "Sold";
@@ -136,6 +137,7 @@ public class ShopTailEffects : MonoBehaviour
         {
             GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance (shopControll.PurchaseSound);
             GameManager.Instance.SFX.start ();
+            GameManager.Instance.SFX.release ();
 
             // Purchase marks ownership only; the trail is not equipped until it is selected again.
             PlayerPrefs.SetInt (str, 1);
@@ -151,6 +153,7 @@ public class ShopTailEffects : MonoBehaviour
         {
             GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance (shopControll.FailPurchaseSound);
             GameManager.Instance.SFX.start ();
+            GameManager.Instance.SFX.release ();
         }
 
         PlayerPrefs.Save ();

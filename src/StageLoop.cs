@@ -156,12 +156,12 @@ public class StageLoop : MonoBehaviour
 
         yetRndBox = newRndBox;
       
-        // Rerolls until the prefab differs from the last one. If only one prefab is unlocked, this
-        // loop never ends.
+        // Rerolls until the prefab differs from the last one, unless one prefab or none is
+        // unlocked.
         do
                 {
                     newRndBox = UnityEngine.Random.Range(0, stageTips.Length / gameControll.levelLength * gameControll.level);
-                } while (yetRndBox == newRndBox);
+                } while (yetRndBox == newRndBox && stageTips.Length / gameControll.levelLength * gameControll.level > 1);
 
                 go = (GameObject)Instantiate(stageTips[newRndBox], Vector3.zero, Quaternion.identity);
 

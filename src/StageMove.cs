@@ -177,7 +177,7 @@ public class StageMove : MonoBehaviour
 
         }
 
-        originalPos = this.gameObject.transform.position;
+        originalPos = this.gameObject.transform.localPosition;
     }
 
     void Update()
@@ -265,6 +265,7 @@ public class StageMove : MonoBehaviour
                             GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance (ShakeBoxSound);
                             GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                             GameManager.Instance.SFX.start();
+                            GameManager.Instance.SFX.release();
                               
                             yetboxcombo = boxcombo;
                             // The entry is set to -1 so the sound plays once; shaking continues
@@ -312,6 +313,7 @@ public class StageMove : MonoBehaviour
                             GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance (AccelHighSpeedSound);
                             GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                             GameManager.Instance.SFX.start();
+                            GameManager.Instance.SFX.release();
 
                             boxAfterImageTime = 1.0f;
 
@@ -327,6 +329,7 @@ public class StageMove : MonoBehaviour
                             GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance (NoAccelHighSpeedSound);
                             GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                             GameManager.Instance.SFX.start();
+                            GameManager.Instance.SFX.release();
 
                             // The two high-speed events differ here: one sets the afterimage time
                             // to 1 s, the other adds 1 s.
@@ -371,6 +374,7 @@ public class StageMove : MonoBehaviour
                             GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance (NoAccelStopSound);
                             GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
                             GameManager.Instance.SFX.start();
+                            GameManager.Instance.SFX.release();
 
                             NoAccelStopRotate();
                             a_NoAccelStopRotate[i] = -1;
@@ -427,6 +431,7 @@ public class StageMove : MonoBehaviour
                 GameManager.Instance.SFX = FMODUnity.RuntimeManager.CreateInstance (BreakBoxSound);
                 GameManager.Instance.SFX.setVolume (GameManager.Instance.sfxVolume);
                 GameManager.Instance.SFX.start ();
+                GameManager.Instance.SFX.release ();
 
                 // Lifetime count of broken boxes, kept in PlayerPrefs.
                 PlayerPrefs.SetInt("BreakBoxCount", PlayerPrefs.GetInt ("BreakBoxCount") + 1);

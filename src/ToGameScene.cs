@@ -30,11 +30,13 @@ public class ToGameScene : MonoBehaviour
             // The title music fades out, and the main music is stored on GameManager so it keeps
             // playing after the Menu scene loads.
             GameManager.Instance.BGM.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
+            GameManager.Instance.BGM.release();
             GameManager.Instance.BGM = RuntimeManager.CreateInstance(mainbgm);
             GameManager.Instance.BGM.start();
             GameManager.Instance.SFX = RuntimeManager.CreateInstance(GameManager.Instance.DefaultButtonSound);
             GameManager.Instance.SFX.setVolume(GameManager.Instance.sfxVolume);
             GameManager.Instance.SFX.start();
+            GameManager.Instance.SFX.release();
             // timeScale carries over between scenes, so a zero left by pausing is reset here.
             if(Time.timeScale == 0)
             {

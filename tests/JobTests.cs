@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading.Tasks;
 using FMOD.Studio;
 using GooglePlayGames;
 using UnityEngine;
@@ -120,6 +121,9 @@ public class JobTests : GameTest
 
         Run("tap", "wait 0.25", "touch box", "wait 0.1");
         Assert.Equal(1, Character.combo);
+        Hit();
+        Run("wait 0.1", "tap", "wait 0.15", "touch box");
+        Assert.Equal(3, Character.combo);
 
         Run("touch wall");
         Assert.Equal(0, Character.combo);
@@ -181,6 +185,16 @@ public class JobTests : GameTest
         float best = PlayerPrefs.GetFloat("Timeless_HighestTime");
         Assert.InRange(best, 121f, 123f);
         Assert.Equal((long)best, Scores["YOUR_LEADERBOARD_ID_02"]);
+
+        Commands.Start();
+        Mode("TimeLess");
+        StageLoop loop = Find<StageLoop>();
+        loop.stageTips = loop.stageTips[..3];
+        for (int i = 0; i < 2; i++)
+        {
+            StageMove box = Box;
+            Assert.True(Task.Run(() => { while (Box == box) Hit(); }).Wait(TimeSpan.FromSeconds(10)));
+        }
     }
 
     [Fact]

@@ -227,10 +227,13 @@ public class RuleTests : GameTest
     public void Box_events_shake_and_scale_the_box_and_show_its_afterimage()
     {
         PlayerPrefs.SetInt("LockArcade", 4);
-        Arcade(1);
+        Arcade(0);
+        Named("Stage Loop").transform.position = new Vector3(1, 0, 0);
+        Hit(3);
         Hit();
         Run("wait 0.1");
-        Assert.NotEqual(0f, Box.transform.localPosition.x);
+        Assert.NotEqual(-1f, Box.transform.localPosition.x);
+        Assert.InRange(Box.transform.position.x, -0.1f, 0.1f);
         Hit();
         Run("wait 1");
         Assert.InRange(Box.transform.localScale.x, 0.83f, 0.87f);
