@@ -406,9 +406,9 @@ public class GameControll : MonoBehaviour
                 playTime += Time.deltaTime;
             // Formats seconds as "00.00" and then swaps the dot, e.g. 65.432 becomes "65:43",
             // which is seconds and hundredths, not minutes.
-            timestr = string.Empty + playTime.ToString("00.00");
+            timestr = playTime.ToString("00.00");
             timestr = timestr.Replace(".", ":");
-            Text_time.text = "" + timestr;
+            Text_time.text = timestr;
             fullhp = stage.stage1.fullhp;
             // Percentage of box HP already removed, e.g. fullhp 200 with hp 50 left gives (200 -
             // 50) / 200 * 100 = 75.00%.
@@ -528,7 +528,7 @@ public class GameControll : MonoBehaviour
         // This check runs every frame, so the result sound instance is chosen anew each frame
         // while hp stays at or below zero, and the one before is released; Stay plays whichever
         // one is set when it fires.
-        if ((chara.hp <= 0))
+        if (chara.hp <= 0)
         {
             BreakBoxesCountText.text = breakBoxes.ToString();
             GameResultSound.release();
@@ -1117,9 +1117,9 @@ public class GameControll : MonoBehaviour
     {
         StartCoroutine(ThunderNoticeTimer());
 
-        ParticleSystem thunderStrike = Instantiate(ThunderStrike, new Vector3(0, 0, 0), Quaternion.Euler(-90f, 0f, 0f)) as ParticleSystem;
+        ParticleSystem thunderStrike = Instantiate(ThunderStrike, new Vector3(0, 0, 0), Quaternion.Euler(-90f, 0f, 0f));
         yield return new WaitForSeconds(0.1f);
-        GameObject ghost = Instantiate(Ghost, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+        GameObject ghost = Instantiate(Ghost, new Vector3(0, 0, 0), Quaternion.identity);
         yield return new WaitForSeconds(0.5f);
         Destroy(thunderStrike.gameObject);
         yield return new WaitForSeconds(9.5f);

@@ -303,7 +303,7 @@ public class Move : MonoBehaviour
         if (Camera.main.GetComponent<TimeManager>().GetStart() == true)
         {
             currentSpeed = IncrementTowards(currentSpeed, targetSpeed, acceleration);
-            transform.Translate((currentSpeed) * Time.deltaTime, 0, 0);
+            transform.Translate(currentSpeed * Time.deltaTime, 0, 0);
             if (b_fever)
             {
                 if (targetSpeed > maxspeed)
@@ -368,7 +368,7 @@ public class Move : MonoBehaviour
             // Bounces toward the centre object with up to 32 degrees of random spread either way.
             float rnf = UnityEngine.Random.Range(-32f, 32f);
             transform.rotation = Quaternion.Euler(0, 0, rot_z + rnf);
-            if ((hit_effect != null))
+            if (hit_effect != null)
             {
                 Instantiate(hit_effect, transform.position, Quaternion.Euler(effectRotation));
             }
@@ -485,7 +485,7 @@ public class Move : MonoBehaviour
                 GameManager.Instance.SFX.start();
                 GameManager.Instance.SFX.release();
                 transform.rotation = Quaternion.Euler(0, 0, rot_z);
-                if ((miss_effect != null))
+                if (miss_effect != null)
                 {
                     Instantiate(miss_effect, transform.position, Quaternion.Euler(effectRotation));
                 }
@@ -511,7 +511,7 @@ public class Move : MonoBehaviour
                 GameManager.Instance.SFX.start();
                 GameManager.Instance.SFX.release();
                 transform.rotation = Quaternion.Euler(0, 0, rot_z);
-                if ((hit_effect != null))
+                if (hit_effect != null)
                 {
                     Instantiate(hit_effect, transform.position, Quaternion.Euler(effectRotation));
                 }
@@ -681,7 +681,7 @@ public class Move : MonoBehaviour
             case 1:
                 trans += transSpeed * Time.deltaTime;
                 s.color = new Color(1f, 1f, 1f, trans);
-                if ((trans >= 1f))
+                if (trans >= 1f)
                 {
                     turn = 0;
                 }

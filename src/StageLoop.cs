@@ -73,7 +73,7 @@ public class StageLoop : MonoBehaviour
         {
             countLeftBox = arcadeStageArray[arcadeStageNum].arcadeBoxTips.Length;
 
-            go = (GameObject)Instantiate(arcadeStageArray[arcadeStageNum].arcadeBoxTips[currentArcadeBoxNum], Vector3.zero, Quaternion.identity);
+            go = Instantiate(arcadeStageArray[arcadeStageNum].arcadeBoxTips[currentArcadeBoxNum], Vector3.zero, Quaternion.identity);
 
             currentArcadeBoxNum++;
         }
@@ -83,7 +83,7 @@ public class StageLoop : MonoBehaviour
             // integer division truncates. Example: with 20 tips, levelLength 10 and level 3, the
             // range is 0..5. If the result is 0, Range returns 0.
             newRndBox = UnityEngine.Random.Range (0, stageTips.Length / gameControll.levelLength * gameControll.level);
-            go = (GameObject)Instantiate (stageTips [newRndBox], Vector3.zero, Quaternion.identity);
+            go = Instantiate (stageTips [newRndBox], Vector3.zero, Quaternion.identity);
     }
 
         // StageMove finds this loop through GetComponentInParent, so the box must be parented
@@ -108,7 +108,7 @@ public class StageLoop : MonoBehaviour
                     // countLeftBox is 3.
                     countLeftBox = arcadeStageArray[arcadeStageNum].arcadeBoxTips.Length - currentArcadeBoxNum;
 
-                go = (GameObject)Instantiate(arcadeStageArray[arcadeStageNum].arcadeBoxTips[currentArcadeBoxNum], Vector3.zero, Quaternion.identity);
+                go = Instantiate(arcadeStageArray[arcadeStageNum].arcadeBoxTips[currentArcadeBoxNum], Vector3.zero, Quaternion.identity);
 
                     currentArcadeBoxNum++;
 
@@ -163,7 +163,7 @@ public class StageLoop : MonoBehaviour
                     newRndBox = UnityEngine.Random.Range(0, stageTips.Length / gameControll.levelLength * gameControll.level);
                 } while (yetRndBox == newRndBox && stageTips.Length / gameControll.levelLength * gameControll.level > 1);
 
-                go = (GameObject)Instantiate(stageTips[newRndBox], Vector3.zero, Quaternion.identity);
+                go = Instantiate(stageTips[newRndBox], Vector3.zero, Quaternion.identity);
 
                 go.transform.parent = GameObject.Find("Stage Loop").transform;
                 stage1 = go.GetComponent<StageMove>();
@@ -199,7 +199,7 @@ public class StageLoop : MonoBehaviour
                     newRndBox = UnityEngine.Random.Range(0, stageTips.Length);
                 } while (yetRndBox == newRndBox);
 
-                go = (GameObject)Instantiate(stageTips[newRndBox], Vector3.zero, Quaternion.identity);
+                go = Instantiate(stageTips[newRndBox], Vector3.zero, Quaternion.identity);
 
                 go.transform.parent = GameObject.Find("Stage Loop").transform;
                 stage1 = go.GetComponent<StageMove>();

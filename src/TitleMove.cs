@@ -68,7 +68,7 @@ public class TitleMove : MonoBehaviour
 		child.SetActive(true);
 		// The starting heading is a random whole number from 0 to 359 degrees.
 		rndRotate = Random.Range(0, 360);
-		transform.Rotate(0, 0, (float)rndRotate);
+		transform.Rotate(0, 0, rndRotate);
 	}
 
 	void Update()
