@@ -113,11 +113,8 @@ public class ShopHitEffects : MonoBehaviour
     /// Equips an owned effect, buys an unowned one if the points strictly exceed the price, or else
     /// plays the fail sound; every branch saves PlayerPrefs.
     /// </summary>
-    public void SelectHitEffect(int i, int p)
+    public void SelectHitEffect(int num, int price)
     {
-        int num = i;
-        int price = p;
-
         string str = "SoldHitEffect" + num;
 
         if (PlayerPrefs.GetInt (str) == 1)

@@ -109,11 +109,8 @@ public class ShopTailEffects : MonoBehaviour
     /// Equips an owned trail, buys one if "ComboPoint" is strictly greater than the price, or else
     /// plays the fail sound.
     /// </summary>
-    public void SelectTailEffect(int i, int p)
+    public void SelectTailEffect(int num, int price)
     {
-        int num = i;
-        int price = p;
-
         string str = "SoldTail" + num;
 
         if (PlayerPrefs.GetInt (str) == 1)

@@ -10,7 +10,6 @@ public class TimeManager : MonoBehaviour
     void Start()
     {
         StartCoroutine(StartTime());
-        StartTime();
     }
 
 
