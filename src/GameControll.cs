@@ -332,7 +332,7 @@ public class GameControll : MonoBehaviour
             if (songtitle == true)
             {
                 SongTitleText();
-                StartCoroutine("FadeOutSongTitle");
+                StartCoroutine("FadeInSongTitle");
                 songtitle = false;
             }
 
@@ -373,7 +373,7 @@ public class GameControll : MonoBehaviour
 
             if (combo >= 1)
             {
-                ComboSizeChange();
+                ComboColorChange();
                 // Every tenth combo is drawn larger for one frame band, e.g. 30 shows at size 100
                 // and 31 at 90.
                 if (combo % 10 == 0) comboLabel.fontSize = 100;
@@ -812,7 +812,7 @@ public class GameControll : MonoBehaviour
     /// Combo colour tiers at 10, 30, 50, 70, 100 and 120; below 10 the label is white. Alpha always
     /// comes from comboOpacity.
     /// </summary>
-    void ComboSizeChange()
+    void ComboColorChange()
     {
         if (combo >= 120)
         {
@@ -901,9 +901,9 @@ public class GameControll : MonoBehaviour
     }
 
     /// <summary>
-    /// Despite the name, alpha rises from 0 to about 1 in 0.1 steps, one step per frame.
+    /// Alpha rises from 0 to about 1 in 0.1 steps, one step per frame.
     /// </summary>
-    IEnumerator FadeOutSongTitle()
+    IEnumerator FadeInSongTitle()
     {
         for (float i = 0; i <= 1f; i += 0.1f)
         {
@@ -954,7 +954,7 @@ public class GameControll : MonoBehaviour
                 WeatherParticle.gameObject.SetActive(true);
                 WeatherParticle.Play();
                 weatherStreamingTime = 10f;
-                StartCoroutine(WeatherDestroy15f());
+                StartCoroutine(WeatherDestroySnow());
                 Debug.Log("Weather : Snow - Boxes Frozen");
             }
 
@@ -1031,7 +1031,7 @@ public class GameControll : MonoBehaviour
     /// Snow only takes effect after 0.5 s, its particles stop at 8 s and are hidden at 10 s,
     /// matching the 10 s streaming time.
     /// </summary>
-    IEnumerator WeatherDestroy15f()
+    IEnumerator WeatherDestroySnow()
     {
         yield return new WaitForSeconds(0.5f);
         weatherState = WeatherState.Snow;
